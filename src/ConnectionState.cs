@@ -1,0 +1,12 @@
+public enum ConnectionState
+{
+    Disconnected,
+
+    Connecting,
+
+    Connected,
+
+    Disconnecting,
+
+    InitializingApplication
+}

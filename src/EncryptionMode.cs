@@ -1,0 +1,6 @@
+public enum EncryptionMode
+{
+    PayloadEncryption = 0,
+
+    DatagramEncryption = 10,
+}

@@ -1,0 +1,15 @@
+using UnityEngine;
+
+public class PlayerStatus : MonoBehaviour
+{
+    public static int ID;
+
+    void Start()
+    {
+    }
+
+    void Update()
+    {
+    }
+
+}
