@@ -181,7 +181,7 @@ public class PhotonServer :MonoBehaviour
             GameObject preButton = null;
             foreach (RoomInfo roomList in PhotonNetwork.GetRoomList())
             {
-
+                Debug.Log("Room : " + roomList.Name + " " + roomList.PlayerCount + "/" + roomList.MaxPlayers);
             }
         }
     }
