@@ -20,9 +20,14 @@ public class Program : IPunPrefabPool
         string line;
         while (Engine.Scene != "Demo" && (line = Console.ReadLine()) != null)
         {
-            if (line == "join" || line == "offline")
+            if (line == "join")
             {
-                if (line == "join") PhotonCloud.AnotherPlayerJoins(); else PhotonCloud.unreachable = true;
+                PhotonCloud.AnotherPlayerJoins();
+                continue;
+            }
+            if (line == "offline")
+            {
+                PhotonCloud.unreachable = true;
                 continue;
             }
             int frames = 1;
