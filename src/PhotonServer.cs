@@ -79,7 +79,7 @@ public class PhotonServer :MonoBehaviour
 
     void OnPhotonRandomJoinFailed()
     {
-        PhotonNetwork.CreateRoom(null);
+        PhotonNetwork.CreateRoom(null, new RoomOptions() { MaxPlayers = 2 }, null);
     }
 
     void OnJoinedRoom()
@@ -160,7 +160,7 @@ public class PhotonServer :MonoBehaviour
 
         PhotonNetwork.CreateRoom(
             newRoomName, 
-            new RoomOptions() { MaxPlayers = (byte)playerCount }, 
+            new RoomOptions() { MaxPlayers = (byte)playerCount, IsVisible = string.IsNullOrEmpty(password) }, 
             null
         );
     }

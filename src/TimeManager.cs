@@ -9,23 +9,24 @@ public class TimeManager : MonoBehaviour
     PhotonView MyPhotonView;
 
     int timer;
-    int timerFrame;
+    float timerFrame;
 
 
     void Start()
     {
         //　最大のタイマーを与える
-        MyPhotonView.RPC("SyncTimer", PhotonTargets.All, timeLimit);
+        SyncTimer(timeLimit);
 
     }
 
     void Update()
     {
-        if ((timerFrame % fps) == 0)
+        if (timerFrame <= 0)
         {
             --timer;
+            timerFrame += fps;
         }
-        ++timerFrame;
+        timerFrame -= Time.deltaTime * fps;
     }
     public int RemainingTimer()
     {

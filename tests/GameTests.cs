@@ -82,6 +82,8 @@ public class GameTests
         Assert.Contains("maxRound : 3", log.ToString());
         Assert.Equal("Game", Engine.Scene);
         Assert.NotNull(GameObject.Find("PhotonServer"));
+        PhotonCloud.AnotherPlayerJoins(); // a third finds the room full: two animals
+        Assert.Equal(2, PhotonNetwork.room.PlayerCount);
     }
 
     [Fact]
@@ -249,6 +251,8 @@ public class GameTests
         Run(2);
         Assert.Equal("room_pw", PhotonNetwork.room.Name);
         Assert.Equal(4, PhotonNetwork.room.MaxPlayers);
+        PhotonServer.ShowAllRoom();
+        Assert.DoesNotContain("room_pw", log.ToString()); // the password is not listed in the lobby
 
         Lobby();
         server.CreateRoom("room", 4, "");

@@ -20,12 +20,13 @@ public static class PhotonCloud
         }
     }
 
-    // MaxPlayers 0: no limit
-    internal static Room RandomRoom() => rooms.Find(r => r.MaxPlayers == 0 || r.PlayerCount < r.MaxPlayers);
+    // a visible room; MaxPlayers 0: no limit
+    internal static Room RandomRoom() => rooms.Find(r => r.IsVisible && (r.MaxPlayers == 0 || r.PlayerCount < r.MaxPlayers));
 
     internal static Room Create(string roomName, RoomOptions roomOptions)
     {
-        Room room = new Room { Name = roomName ?? Guid.NewGuid().ToString(), MaxPlayers = roomOptions == null ? (byte)0 : roomOptions.MaxPlayers };
+        roomOptions = roomOptions ?? new RoomOptions();
+        Room room = new Room { Name = roomName ?? Guid.NewGuid().ToString(), MaxPlayers = roomOptions.MaxPlayers, IsVisible = roomOptions.IsVisible };
         rooms.Add(room);
         return room;
     }

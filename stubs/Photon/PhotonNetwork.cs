@@ -22,7 +22,8 @@ public static class PhotonNetwork
         PhotonCloud.rooms.Sum(r => r.PlayerCount) + (connectionState == ConnectionState.Connected && !inRoom ? 1 : 0);
     public static int countOfRooms => PhotonCloud.rooms.Count;
 
-    public static RoomInfo[] GetRoomList() => PhotonCloud.rooms.ToArray();
+    // the lobby lists the visible rooms
+    public static RoomInfo[] GetRoomList() => PhotonCloud.rooms.Where(r => r.IsVisible).ToArray();
 
     // auto-joins the lobby
     public static void ConnectUsingSettings(string gameVersion)
@@ -171,6 +172,7 @@ public class RoomInfo
     internal readonly List<PhotonPlayer> players = new List<PhotonPlayer>();
     public string Name { get; internal set; }
     public byte MaxPlayers { get; internal set; }
+    public bool IsVisible { get; internal set; }
     public int PlayerCount => players.Count;
 }
 
@@ -190,6 +192,7 @@ public class Room : RoomInfo
 public class RoomOptions
 {
     public byte MaxPlayers;
+    public bool IsVisible = true;
 }
 
 public class TypedLobby { }
