@@ -179,9 +179,9 @@ public class PhotonServer :MonoBehaviour
         else
         {
             GameObject preButton = null;
-            foreach (RoomInfo roomList in PhotonNetwork.GetRoomList())
+            foreach (RoomInfo roomInfo in PhotonNetwork.GetRoomList())
             {
-                Debug.Log("Room : " + roomList.Name + " " + roomList.PlayerCount + "/" + roomList.MaxPlayers);
+                Debug.Log("Room : " + roomInfo.Name + " " + roomInfo.PlayerCount + "/" + roomInfo.MaxPlayers);
             }
         }
     }
