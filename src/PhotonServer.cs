@@ -178,7 +178,6 @@ public class PhotonServer :MonoBehaviour
         }
         else
         {
-            GameObject preButton = null;
             foreach (RoomInfo roomInfo in PhotonNetwork.GetRoomList())
             {
                 Debug.Log("Room : " + roomInfo.Name + " " + roomInfo.PlayerCount + "/" + roomInfo.MaxPlayers);

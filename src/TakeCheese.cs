@@ -152,7 +152,6 @@ public class TakeCheese : MonoBehaviour
         {
             return false;
         }
-        GameObject target = takenCheese.gameObject;
 
         //カゴとチーズの距離をとる
         Transform cheeseBaseTrans = cheeseBase.GetComponent<Transform>();
